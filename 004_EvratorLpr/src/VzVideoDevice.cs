@@ -583,7 +583,7 @@ namespace Evrator.Lpr
 
                 LPR_PlateInfo info = new LPR_PlateInfo()
                 {
-                    ResultType = eResultType,
+                    ResultType = (LPR_RESULT_TYPE)eResultType,
                     HasPlate = 1,
                     SnapData = pImgFull,
                     PlateText = plate_num,

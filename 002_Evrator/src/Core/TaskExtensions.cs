@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using System.Threading;
 
 namespace Evrator.Core {
-    public static class TaskExtensions {
+    public static partial class TaskExtensions {
         /// <summary>
         /// 执行任务：
         /// </summary>

@@ -23,6 +23,16 @@ namespace Evrator.Lpr {
         /// 向下
         /// </summary>
         DIRECTION_DOWN = 4,
+        /// <summary>
+        /// 反向
+        /// </summary>
+        LPR_DIR_REVERSE = 5,
+        /// <summary>
+        /// 无方向：各相机对未知方向的称呼
+        /// </summary>
+        LPR_DIR_NONE = DIRECTION_UNKNOWN,
+        LPR_DIRECTION_NO = DIRECTION_UNKNOWN,
+        LPR_DIRECTION_UNKNOWN = DIRECTION_UNKNOWN,
     }
 
     /// <summary>

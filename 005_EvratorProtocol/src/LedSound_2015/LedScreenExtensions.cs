@@ -181,8 +181,8 @@ namespace Evrator.Protocol.LedSound_2015
         }
 
         /// <summary>
-        /// The packet carries only the header and 0x0D. The encoded text and the split pieces are
-        /// worked out but never written, so the count byte always ends up 0.
+        /// The packet is the header, the encoded text, then 0x0D; the count byte is the text's byte
+        /// length.
         /// </summary>
         public static byte[] ToSoundPacket(this string value,int address = 1)
         {
@@ -203,6 +203,8 @@ namespace Evrator.Protocol.LedSound_2015
                 using (var stream = new System.IO.MemoryStream())
                 {
                     stream.Write(rault, 0, rault.Length);
+
+                    stream.Write(data, 0, data.Length);
 
                     stream.WriteByte(0x0D);
 

@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace Evrator.Core
 {
-    public static class TaskExtensions
+    public static partial class TaskExtensions
     {
         /// <summary>
         /// Returns at once without waiting. After beforeaction and a sleep of delay milliseconds,
