@@ -124,7 +124,7 @@ namespace Evrator.Tests
         }
 
         [Fact]
-        public void PlateResultsFollowTheCameraRules()
+        public async Task PlateResultsFollowTheCameraRules()
         {
             var device = Open(VzKey);
             var vehicles = new List<string>();
@@ -144,7 +144,7 @@ namespace Evrator.Tests
                 var capture = Task.Run(() => device.CaptureTo("unused.jpg", ref hasPlate, ref plate));
                 Thread.Sleep(300);
                 Report(device, "沪C55555", 1, 2);
-                Assert.True(capture.Result);
+                Assert.True(await capture);
                 Assert.Equal("沪C55555", plate.PlateText);
                 Assert.Equal(LPR_RESULT_TYPE.LPR_RESULT_FORCE_TRIGGER, plate.ResultType);
                 Assert.Equal(2, vehicles.Count);
