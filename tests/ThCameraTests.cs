@@ -59,6 +59,11 @@ namespace Evrator.Tests
             Assert.Empty(LprManager.VideoDevices);
 
             Assert.Null(Open(ThKey, ip: ""));
+
+            // A refused login leaves no session behind.
+            var refused = new LprView();
+            Assert.Null(LprManager.CreateVideoDevice(new VideoDevInfo(ThKey, "入口", "127.0.0.1", username: ""), refused));
+            Assert.Equal("登陆摄像机失败", refused.Status);
         }
 
         [Fact]
@@ -101,6 +106,15 @@ namespace Evrator.Tests
             Assert.True(device.CaptureTo(file, ref hasPlate, ref plate));
             Assert.Equal("粤C1234", plate.PlateText);
 
+            // With no CaptureTo waiting, the plate of a Capture is a captured vehicle.
+            Thread.Sleep(1000);
+            var captured = new List<string>();
+            device.OnCaptured += (sender, e) => { lock (captured) captured.Add(e.PlateInfo.PlateText); };
+            device.Capture();
+            Thread.Sleep(300);
+            Assert.Equal(new[] { "京A12345" }, captured);
+
+            // A real camera's picture is larger than a few kilobytes.
             Assert.True(device.CreateSnapshot(file));
             using (var image = Image.FromFile(file))
             {
@@ -120,6 +134,9 @@ namespace Evrator.Tests
                 Assert.Equal(0, device.OpenGateAuto(0));
                 Assert.Equal(0, device.OpenGate(1, true));
                 Assert.Equal(1, device.OpenGate(1, false));
+                Assert.Equal(0, device.OpenGate(0, true));
+                Assert.Equal(true, device.GetType().GetMethod("GateExecute").Invoke(device, new object[] { true, 0 }));
+                Assert.Equal(true, device.GetType().GetMethod("GateExecute").Invoke(device, new object[] { false, 0 }));
                 device.OpenBigger(new IntPtr(0x20));
                 device.CloseBigger();
             });
@@ -129,6 +146,9 @@ namespace Evrator.Tests
                 "[clientsdk] barrier open on 127.0.0.1",
                 "[clientsdk] barrier close on 127.0.0.1",
                 "[clientsdk] barrier open on 127.0.0.1",
+                "[clientsdk] barrier open on 127.0.0.1",
+                "[clientsdk] barrier open on 127.0.0.1",
+                "[clientsdk] barrier close on 127.0.0.1",
                 "[clientsdk] stream of 127.0.0.1 opened in window 0x20",
                 "[clientsdk] stream of 127.0.0.1 opened in window 0x10"
             }, output.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
@@ -148,6 +168,16 @@ namespace Evrator.Tests
             Assert.Contains("[clientsdk] white list on 127.0.0.1, 0 entries\n", output);
             Assert.Contains("[clientsdk] white list on 127.0.0.1, 2 entries; 京A12345 until 2027-01-02 03:04:05; 沪B67890 until 2028-06-07 08:09:10\n", output);
             Assert.Equal("控制器用户权限下发完成。", ProgressService.Message);
+
+            // Deleting one plate sends the rest of the camera's list back.
+            output = StandardOutput.Capture(() => result = (bool)device.GetType().GetMethod("WhiteListDeleteVehicle").Invoke(device, new object[] { "京A12345" }));
+            Assert.True(result);
+            Assert.Equal("[clientsdk] white list on 127.0.0.1, 1 entries; 沪B67890 until 2028-06-07 08:09:10\n", output);
+
+            // A plate too long for the camera's 24 bytes: nothing is sent, and the update fails.
+            output = StandardOutput.Capture(() => result = device.UpdateWhiteList(Notes(new WhiteNote("京A12345京B67890京C11111", DateTime.Now, DateTime.Now))));
+            Assert.False(result);
+            Assert.Equal("", output);
         }
 
         [Fact]

@@ -35,7 +35,7 @@ namespace Evrator.Tests
             try
             {
                 Marshal.StructureToPtr(result, pResult, false);
-                var text = Encoding.Default.GetBytes(plate);
+                var text = Encoding.Default.GetBytes(plate + "\0");
                 Marshal.Copy(text, 0, pResult, text.Length);
                 device.GetType().GetMethod("OnPlateResult", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(device, new object[] { 1, IntPtr.Zero, pResult, 1u, Enum.ToObject(resultEnum, resultType), IntPtr.Zero, IntPtr.Zero });
@@ -97,6 +97,9 @@ namespace Evrator.Tests
             Assert.Equal("[VzClientSdk] 127.0.0.1: white list row 沪B67890 from 2026-01-02 03:04:05 until 2027-01-02 03:04:05", lines[2]);
             Assert.Equal(2, ProgressService.Value);
             Assert.Equal("控制器用户权限下发完成。", ProgressService.Message);
+
+            LprManager.CloseVideoDevice(device);
+            Assert.False(device.UpdateWhiteList(notes));
         }
 
         [Fact]
@@ -136,7 +139,8 @@ namespace Evrator.Tests
                 Report(device, "粤-00123", 1, 0);
                 Report(device, "京A12345", 0, 0);
                 Report(device, "京B12345", 3, 4);
-                Assert.Equal(new[] { "粤O0123", "京B12345" }, vehicles);
+                Report(device, "X", 1, 0);
+                Assert.Equal(new[] { "粤O0123", "京B12345", "X" }, vehicles);
 
                 // A forced result goes only to the CaptureTo that waits for it.
                 var hasPlate = false;
@@ -147,7 +151,16 @@ namespace Evrator.Tests
                 Assert.True(await capture);
                 Assert.Equal("沪C55555", plate.PlateText);
                 Assert.Equal(LPR_RESULT_TYPE.LPR_RESULT_FORCE_TRIGGER, plate.ResultType);
-                Assert.Equal(2, vehicles.Count);
+                Assert.Equal(3, vehicles.Count);
+
+                // With no CaptureTo waiting, the forced result of a Capture is a captured vehicle.
+                Report(device, "沪D66666", 1, 2);
+                Assert.Equal("沪D66666", vehicles.Last());
+
+                // Also after a CaptureTo that got no plate.
+                Assert.False(device.CaptureTo("unused.jpg", ref hasPlate, ref plate));
+                Report(device, "沪E77777", 1, 2);
+                Assert.Equal("沪E77777", vehicles.Last());
             }
             finally
             {

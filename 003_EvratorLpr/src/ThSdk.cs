@@ -52,7 +52,7 @@ namespace Evrator.Lpr
         /// <summary>
         /// Terminal control sequences for coloured console output, not values sent to the camera.
         /// </summary>
-        public const string CRE = "^M^[[K";      //下一行的所有数据都覆盖
+        public const string CRE = "\r\x001B[K";      //下一行的所有数据都覆盖
         public const string NORMAL = "\x001B[0;39m";	//缺省颜色
         public const string RED = "\x001B[1;31m";	//红色
         public const string GREEN = "\x001B[1;32m";	//绿色
@@ -564,9 +564,9 @@ public struct charge_one_t
     public int m_iEnable;
     public int m_iFreeMinute;
     /// <summary>
-    /// This is marked I1 but holds int elements, 24 entries, one per hour of the day.
+    /// 24 int entries, one per hour of the day.
     /// </summary>
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 24, ArraySubType = UnmanagedType.I1)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 24, ArraySubType = UnmanagedType.I4)]
     public int[] m_iHourCost;
 };
 
@@ -663,24 +663,23 @@ public struct dev_time_t
         public static extern int NetClientSnap(System.IntPtr handle, int nChannel, int nStream, System.IntPtr pSnapBuf, ref uint pu32SnapLen);
 
         /// <summary>
-        /// The struct is passed by value, not ref, so any values the native side fills in do not
-        /// reach the caller's copy. The same applies to every Get call below that takes a struct by
-        /// value.
+        /// The struct is passed by ref, so the values the native side fills in reach the caller's
+        /// copy. The same applies to every Get call below that takes a struct.
         /// </summary>
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NetClientGetImagePara(System.IntPtr handle, int nChannel, image_cfg_t pImagPara);
+        public static extern int NetClientGetImagePara(System.IntPtr handle, int nChannel, ref image_cfg_t pImagPara);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
         public static extern int NetClientSetImagePara(System.IntPtr handle, int nChannel, image_cfg_t pImagPara);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NetClientGetVideoCfg(System.IntPtr handle, int nChannel, int nStream, video_cfg_t pVideoCfg);
+        public static extern int NetClientGetVideoCfg(System.IntPtr handle, int nChannel, int nStream, ref video_cfg_t pVideoCfg);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
         public static extern int NetClientSetVideoCfg(System.IntPtr handle, int nChannel, int nStream, video_cfg_t pVideoPara);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NetClientGetNetCfg(System.IntPtr handle, net_config_t pNetCfg);
+        public static extern int NetClientGetNetCfg(System.IntPtr handle, ref net_config_t pNetCfg);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
         public static extern int NetClientSetNetCfg(System.IntPtr handle, net_config_t pNetCfg);
@@ -689,10 +688,10 @@ public struct dev_time_t
         public static extern int NetClientSetIoCfg(System.IntPtr handle, io_config_t pIoCfg);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NetClientGetIoCfg(System.IntPtr handle, io_config_t pIoCfg);
+        public static extern int NetClientGetIoCfg(System.IntPtr handle, ref io_config_t pIoCfg);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NetClientGetPlatCfg(System.IntPtr handle, plat_config_t pPlatCfg);
+        public static extern int NetClientGetPlatCfg(System.IntPtr handle, ref plat_config_t pPlatCfg);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
         public static extern int NetClientSetPlatCfg(System.IntPtr handle, plat_config_t pPlatCfg);
@@ -710,7 +709,7 @@ public struct dev_time_t
         public static extern int NetClientIOCtrl(System.IntPtr handle, int nIOnum, io_mod_t eMod, UInt32 u32Delay);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NetClientGetLampCfg(System.IntPtr handle, lamp_config_t pLampCfg);
+        public static extern int NetClientGetLampCfg(System.IntPtr handle, ref lamp_config_t pLampCfg);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
         public static extern int NetClientSetLampCfg(System.IntPtr handle, lamp_config_t pLampCfg);
@@ -720,16 +719,17 @@ public struct dev_time_t
         /// way out.
         /// </summary>
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NetClientGetOffLinePlatList(System.IntPtr handle, plat_infor pPlatList, ref UInt32 pu32MaxNum, string pStartTime, string pStopTime);
+        public static extern int NetClientGetOffLinePlatList(System.IntPtr handle, [In, Out] plat_infor[] pPlatList, ref UInt32 pu32MaxNum, string pStartTime, string pStopTime);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
         public static extern int NetClientGetOffLineImage(System.IntPtr handle, UInt32 u32Id, System.IntPtr pPic, ref UInt32 pu32PicLen);
 
         /// <summary>
-        /// pu32MaxNum should be no larger than the length of pWhiteList.
+        /// pu32MaxNum should be no larger than the length of pWhiteList. [In, Out] copies back the
+        /// entries the native side writes.
         /// </summary>
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NetClientGetWhiteList(System.IntPtr handle, white_infor[] pWhiteList, ref UInt32 pu32MaxNum);
+        public static extern int NetClientGetWhiteList(System.IntPtr handle, [In, Out] white_infor[] pWhiteList, ref UInt32 pu32MaxNum);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
         public static extern int NetClientSetWhiteList(System.IntPtr handle, white_infor[] pWhiteList, UInt32 u32ListNum);
@@ -751,7 +751,7 @@ public struct dev_time_t
         public static extern int NetClientSetTime(System.IntPtr handle, dev_time_t pTime);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NetClientGetTime(System.IntPtr handle, dev_time_t pTime);
+        public static extern int NetClientGetTime(System.IntPtr handle, ref dev_time_t pTime);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
         public static extern int NetClientSetFactoryDefault(System.IntPtr handle);
@@ -760,34 +760,34 @@ public struct dev_time_t
         public static extern int NetClientReboot(System.IntPtr handle);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NetClientGetZhiMa(System.IntPtr handle, platform_zhimayun pZhiMaCfg);
+        public static extern int NetClientGetZhiMa(System.IntPtr handle, ref platform_zhimayun pZhiMaCfg);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
         public static extern int NetClientSetZhiMaCfg(System.IntPtr handle, platform_zhimayun pZhiMaCfg);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NetClientGetQuBao(System.IntPtr handle, platform_qubao pQuBaoCfg);
+        public static extern int NetClientGetQuBao(System.IntPtr handle, ref platform_qubao pQuBaoCfg);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
         public static extern int NetClientSetQuBaoCfg(System.IntPtr handle, platform_qubao pQuBaoCfg);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NetClientGetChargeOne(System.IntPtr handle, charge_one_t pCharge);
+        public static extern int NetClientGetChargeOne(System.IntPtr handle, ref charge_one_t pCharge);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
         public static extern int NetClientSetChargeOne(System.IntPtr handle, charge_one_t pCharge);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NetClientGetDevCfg(System.IntPtr handle, dev_cfg_t pDevCfg);
+        public static extern int NetClientGetDevCfg(System.IntPtr handle, ref dev_cfg_t pDevCfg);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
         public static extern int NetClientSetDevCfg(System.IntPtr handle, dev_cfg_t pDevCfg);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NetClientGetOffLineChargeList(System.IntPtr handle, charge_infor_t pChargeList, ref UInt32 pu32MaxNum, string pStartTime, string pStopTime);
+        public static extern int NetClientGetOffLineChargeList(System.IntPtr handle, [In, Out] charge_infor_t[] pChargeList, ref UInt32 pu32MaxNum, string pStartTime, string pStopTime);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
-        public static extern int NetClientGetDiskList(System.IntPtr handle, disk_infor_t pDiskList, ref UInt32 pu32MaxNum);
+        public static extern int NetClientGetDiskList(System.IntPtr handle, [In, Out] disk_infor_t[] pDiskList, ref UInt32 pu32MaxNum);
 
         [DllImport(_dllimport, CallingConvention = CallingConvention.Cdecl)]
         public static extern int NetClientFormatDisk(System.IntPtr handle, disk_infor_t pDisk);
@@ -806,13 +806,13 @@ public struct dev_time_t
         {
             int ret = 0;
             // In-out length for NetClientSnap. The capacity of the buffer goes in, and on success
-            // the call writes back the number of JPEG bytes it produced. The 4096 here must stay
-            // equal to the size passed to AllocHGlobal, or the native side is told a capacity the
-            // buffer does not have.
-            UInt32 uLen = 1024 * 4;
+            // the call writes back the number of JPEG bytes it produced. The 1 MB here, room for a
+            // full camera picture, must stay equal to the size passed to AllocHGlobal, or the
+            // native side is told a capacity the buffer does not have.
+            UInt32 uLen = 1024 * 1024;
             int snapLen = (int)uLen;
             // Unmanaged buffer for the native snapshot call. It is sized from snapLen, which
-            // starts at 4096 bytes, and the finally block below always frees it, whether the snap
+            // starts at 1 MB, and the finally block below always frees it, whether the snap
             // fails or the file write throws.
             IntPtr pJpegData = System.Runtime.InteropServices.Marshal.AllocHGlobal(snapLen);
             
@@ -824,10 +824,10 @@ public struct dev_time_t
                 ret = ThSdk.NetClientSnap(handle, 0, 0, pJpegData, ref uLen);
                 if (ret == 0)
                 {
-                    // The length is read again from uLen after the call. Only the bytes the camera
-                    // reported are copied and written. For example, a 3000-byte JPEG yields a
-                    // 3000-byte file, not 4096 bytes.
-                    snapLen = (int)uLen;
+                    // The length is read again from uLen after the call, kept within the buffer.
+                    // Only the bytes the camera reported are copied and written. For example, a
+                    // 3000-byte JPEG yields a 3000-byte file, not 1 MB.
+                    snapLen = (int)Math.Min(uLen, (UInt32)snapLen);
                     byte[] jpegByte = new byte[snapLen];
                     System.Runtime.InteropServices.Marshal.Copy(pJpegData, jpegByte, 0, snapLen);
 

@@ -97,6 +97,8 @@ namespace Evrator.Lpr
             if (rect != 0)
             {
                 _lprView.Status = "登陆摄像机失败";
+                ThSdk.NetClientDisconnectNvs(this.ClientSession);
+                this.ClientSession = IntPtr.Zero;
                 return;
             }
             _lprView.Status = "";
@@ -211,11 +213,11 @@ namespace Evrator.Lpr
             {
                 try
                 {
-                    // The handler is attached before triggering so an early callback is not
-                    // missed; finally always detaches it.
+                    // The handler is attached and isforce set before triggering so an early
+                    // callback is not missed; finally always detaches it.
                     ForceCaptured += captured;
-                    ThSdk.NetClientTriggerPlat(this.ClientSession);
                     isforce = true;
+                    ThSdk.NetClientTriggerPlat(this.ClientSession);
                     for (var i = 0; i < 20 && plateinfo == null; i++)
                     {
                         System.Threading.Thread.Sleep(100);
@@ -228,13 +230,14 @@ namespace Evrator.Lpr
                         return true;
                     }
 
-                    // isforce stays true on this path, so later type-2 results still go to
-                    // ForceCaptured.
+                    // finally clears isforce on this path too, so a later Capture's type-2 result
+                    // reaches OnCaptured.
                     return ThSdk.CreateSnapshot(this.ClientSession, fileName, 30) == 0;
                 }
                 finally
                 {
                     ForceCaptured -= captured;
+                    isforce = false;
                 }
             }
             return false;
@@ -265,7 +268,7 @@ namespace Evrator.Lpr
             // A request not to open does nothing and reports 1.
             if (!isopen)
                 return 1;
-            if (index == 1)
+            if (isopen)
             {
                 return ThSdk.NetClientOpenBarrier(ClientSession);
             } else
@@ -278,7 +281,7 @@ namespace Evrator.Lpr
         {
             if (this.ClientSession != IntPtr.Zero)
             {
-                if (gateindex == 1)
+                if (isopen)
                 {
                     return ThSdk.NetClientOpenBarrier(ClientSession) == 0;
                 }else
@@ -293,15 +296,14 @@ namespace Evrator.Lpr
         {
             try
             {
-                // Conversion errors and upload exceptions both turn into false.
+                // Conversion errors, upload exceptions and a failed import all turn into false.
                 List<WhiteNote> ilist = presells.ToWhiteNoteList();
-                this.WhiteListImportVehicle(ilist);
+                return this.WhiteListImportVehicle(ilist);
             }
             catch (Exception)
             {
                 return false;
             }
-            return true;
         }
 
         public bool UpdateBlackList(IList<IBlackNote> presells)
@@ -318,6 +320,7 @@ namespace Evrator.Lpr
 
         public bool UninitAlphaPort()
         {
+            this._alphaOpened = false;
             return true;
         }
 
@@ -375,14 +378,16 @@ namespace Evrator.Lpr
                     CarColor = plate.m_iPlateColorType,
                     ImageFile = strImagePath
                 });
-                // Type 2 marks a result from a manual trigger; it is consumed only while CaptureTo
-                // waits and never reaches OnCaptured.
+                // Type 2 marks a result from a manual trigger; while CaptureTo waits it goes to
+                // ForceCaptured, otherwise (Capture) to OnCaptured.
                 if (plate.m_iRegType == 2)
                 {
                     if(isforce)
                     {
                         ForceCaptured?.Invoke(this, e);
                     }
+                    else
+                        this.CapturedProxy(e);
                     return 0;
                 }
                 else
@@ -404,9 +409,9 @@ namespace Evrator.Lpr
 
         /// <summary>
         /// The list is replaced, not merged: the camera is cleared first and nothing is uploaded if
-        /// clearing fails.
+        /// clearing fails. Returns true only when the whole list reached the camera.
         /// </summary>
-        public void WhiteListImportVehicle(List<WhiteNote> whitelist)
+        public bool WhiteListImportVehicle(List<WhiteNote> whitelist)
         {
             if (this.ClientSession != IntPtr.Zero)
             {
@@ -428,16 +433,18 @@ namespace Evrator.Lpr
                     else
                     {
                         Evrator.Shell.ProgressService.Message = "清空车牌一体机权限失败,权限下发过程即将终止。";
-                        return;
+                        return false;
                     }
                     Evrator.Shell.ProgressService.Message = "开始下发用户权限数据";
                     if (ThSdk.NetClientSetWhiteList(this.ClientSession, csdata, (uint)csdata.Length) == 0)
                     {
                         Evrator.Shell.ProgressService.Message = "控制器用户权限下发完成。";
+                        return true;
                     }
                     else
                     {
                         Evrator.Shell.ProgressService.Message = "控制器用户权限下发失败。";
+                        return false;
                     }
 
                     #endregion 下发用户权限
@@ -455,15 +462,26 @@ namespace Evrator.Lpr
 
                 }
             }
-
+            return false;
         }
 
         public bool WhiteListDeleteVehicle(string platelicence)
         {
             if (ClientSession != IntPtr.Zero) {
-                // Sends an empty list, so the whole allow-list is cleared; platelicence is not
-                // used.
-                return ThSdk.NetClientSetWhiteList(ClientSession, null, 0) == 0;
+                // Reads the whole list back, growing the array while it comes back full, and
+                // sends it again without platelicence.
+                var csdata = new ThSdk.white_infor[0];
+                UInt32 count;
+                do
+                {
+                    csdata = new ThSdk.white_infor[csdata.Length * 2 + 1024];
+                    count = (UInt32)csdata.Length;
+                    if (ThSdk.NetClientGetWhiteList(ClientSession, csdata, ref count) != 0)
+                        return false;
+                } while (count == csdata.Length);
+                var plate = Encoding.Default.GetBytes(platelicence);
+                var rest = csdata.Take((int)count).Where(m => !m.m_cPlatNum.TakeWhile(b => b != 0).SequenceEqual(plate)).ToArray();
+                return ThSdk.NetClientSetWhiteList(ClientSession, rest, (UInt32)rest.Length) == 0;
             }else
                 return false;
         }

@@ -264,8 +264,8 @@ namespace Evrator.Lpr
                 try
                 {
                     this.ForceCaptured += Handle;
-                    VzClientSdk.VzLPRClient_ForceTrigger(ClientSession);
                     isforce = true;
+                    VzClientSdk.VzLPRClient_ForceTrigger(ClientSession);
 
                     //等待2秒或已获取结果时退出 
                     int n = 0;
@@ -288,6 +288,7 @@ namespace Evrator.Lpr
                 finally
                 {
                     ForceCaptured -= Handle;
+                    isforce = false;
                 }
             }
 
@@ -346,8 +347,7 @@ namespace Evrator.Lpr
             {
                 var list = presells.ToWhiteNoteList();
 
-                WhiteListImportVehicle(list);
-                return true;
+                return WhiteListImportVehicle(list);
             }
             catch (Exception)
             {
@@ -572,7 +572,7 @@ namespace Evrator.Lpr
                 plate_num = new string(result.license).TrimEnd('\0');
                 plate_num = plate_num.Replace("-", "");
 
-                if (plate_num.Substring(1, 1) == "0")
+                if (plate_num.Length > 1 && plate_num.Substring(1, 1) == "0")
                 {
                     plate_num = plate_num.Substring(0, 1) + 'O' + plate_num.Substring(2);
                 }
@@ -602,6 +602,8 @@ namespace Evrator.Lpr
                 {
                     if (isforce)
                         ForceCaptured?.Invoke(this, e);
+                    else
+                        OnCapturedProxy(e);
                     return 0;
                 }
                 if (e.PlateInfo.Direction == LPR_DIRECTION.LPR_DIRECTION_NO || e.PlateInfo.Direction == LPR_DIRECTION.LPR_DIRECTION_UNKNOWN) return 0;
@@ -632,7 +634,7 @@ namespace Evrator.Lpr
             }
             return false;
         }
-        public void WhiteListImportVehicle(List<WhiteNote> whitelist)
+        public bool WhiteListImportVehicle(List<WhiteNote> whitelist)
         {
 
             if (ClientSession > 0)
@@ -657,7 +659,7 @@ namespace Evrator.Lpr
                     else
                     {
                         Evrator.Shell.ProgressService.Message = "清空车牌一体机权限失败,权限下发过程即将终止。";
-                        return;
+                        return false;
                     }
 
                     Evrator.Shell.ProgressService.Message = "开始下发用户权限数据";
@@ -736,7 +738,7 @@ namespace Evrator.Lpr
                             if (VzClientSdk.VzLPRClient_WhiteListImportRows(ClientSession, 1, ref stRow, ref pstImportRet) != 0)
                             {
                                 Evrator.Shell.ProgressService.Message = string.Format("控制器用户权限下发失败,错误码：({0}:{1})。\r\n{2}", pstImportRet.ret, pstImportRet.error_code, stVehicle.ToJsonString());
-                                return;
+                                return false;
                             }
                             nStep++;
                         }
@@ -748,6 +750,7 @@ namespace Evrator.Lpr
                     }
                     Evrator.Shell.ProgressService.Value = whitelist.Count;
                     Evrator.Shell.ProgressService.Message = "控制器用户权限下发完成。";
+                    return true;
                 }
                 finally
                 {
@@ -762,7 +765,7 @@ namespace Evrator.Lpr
 
             }
 
-
+            return false;
         }
         public bool WhiteListInsertVehicle(string platelicence, DateTime validitydate)
         {

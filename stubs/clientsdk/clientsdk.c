@@ -3,6 +3,7 @@
  * Only the functions that ThSdk's callers use. No network is used: the camera "sees" the plates
  * listed, comma-separated, in the environment variable CAMERA_PLATES, and prints what it receives
  * (barrier, white list, serial bytes) as one line on standard output, prefixed [clientsdk].
+ * It keeps the white list it was sent, and refuses a login without a user name.
  */
 #include <pthread.h>
 #include <stdint.h>
@@ -47,6 +48,8 @@ typedef struct {
     uint32_t next_id;
     pthread_t reporter;
     int has_reporter;
+    white_infor *white; /* the white list last set */
+    uint32_t white_count;
 } session_t;
 
 static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
@@ -184,9 +187,9 @@ void *NetClientConnectNvs(const char *cNvsIp, uint16_t u16Port, int iIsReconnect
 
 int NetClientLoginNvs(void *handle, const char *pUserName, const char *pUserPasswd, NETMSG_PROCESS callback, void *pContext)
 {
-    (void)pUserName, (void)pUserPasswd;
+    (void)pUserPasswd;
     session_t *s = handle;
-    if (!s || s->active)
+    if (!s || s->active || !pUserName || !*pUserName)
         return -1;
     s->callback = callback;
     s->context = pContext;
@@ -222,6 +225,7 @@ int NetClientDisconnectNvs(void *handle)
             break;
         usleep(10000);
     }
+    free(s->white);
     free(s);
     return 0;
 }
@@ -251,7 +255,7 @@ int NetClientTriggerPlat(void *handle)
     return start(s, report_forced, NULL);
 }
 
-/* Fills the buffer with a blank 8x8 grey JPEG. */
+/* Fills the buffer with a blank 8x8 grey JPEG, padded by a comment to the size of a real picture. */
 int NetClientSnap(void *handle, int nChannel, int nStream, unsigned char *pSnapBuf, uint32_t *pu32SnapLen)
 {
     (void)nChannel, (void)nStream;
@@ -262,12 +266,20 @@ int NetClientSnap(void *handle, int nChannel, int nStream, unsigned char *pSnapB
         0xFF, 0xC4, 0x00, 0x14, 0x10, 0x01, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0, 0x00,
         0xFF, 0xDA, 0x00, 0x08, 0x01, 0x01, 0x00, 0x00, 0x3F, 0x00, 0x3F, 0xFF, 0xD9
     };
-    uint32_t size = sizeof head + 64 + sizeof tail;
+    enum { comment = 20000 };
+    uint32_t size = 2 + 4 + comment + sizeof head - 2 + 64 + sizeof tail;
     if (!handle || !pSnapBuf || !pu32SnapLen || *pu32SnapLen < size)
         return -1;
-    memcpy(pSnapBuf, head, sizeof head);
-    memset(pSnapBuf + sizeof head, 1, 64);
-    memcpy(pSnapBuf + sizeof head + 64, tail, sizeof tail);
+    unsigned char *p = pSnapBuf;
+    memcpy(p, head, 2);
+    p += 2;
+    *p++ = 0xFF, *p++ = 0xFE, *p++ = (comment + 2) >> 8, *p++ = (comment + 2) & 0xFF;
+    memset(p, ' ', comment);
+    p += comment;
+    memcpy(p, head + 2, sizeof head - 2);
+    p += sizeof head - 2;
+    memset(p, 1, 64);
+    memcpy(p + 64, tail, sizeof tail);
     *pu32SnapLen = size;
     return 0;
 }
@@ -300,6 +312,27 @@ int NetClientSetWhiteList(void *handle, const white_infor *pWhiteList, uint32_t 
     for (uint32_t i = 0; i < u32ListNum && n < (int)sizeof line; i++)
         n += snprintf(line + n, sizeof line - n, "; %.24s until %.32s", pWhiteList[i].m_cPlatNum, pWhiteList[i].m_cActiveTime);
     say("%s", line);
+    white_infor *copy = malloc(u32ListNum * sizeof *copy + 1);
+    if (!copy)
+        return -1;
+    if (u32ListNum > 0)
+        memcpy(copy, pWhiteList, u32ListNum * sizeof *copy);
+    free(s->white);
+    s->white = copy;
+    s->white_count = u32ListNum;
+    return 0;
+}
+
+/* Copies at most *pu32MaxNum entries of the list last set, and gives their count there. */
+int NetClientGetWhiteList(void *handle, white_infor *pWhiteList, uint32_t *pu32MaxNum)
+{
+    session_t *s = handle;
+    if (!s || !pu32MaxNum || (*pu32MaxNum > 0 && !pWhiteList))
+        return -1;
+    if (*pu32MaxNum > s->white_count)
+        *pu32MaxNum = s->white_count;
+    if (*pu32MaxNum > 0)
+        memcpy(pWhiteList, s->white, *pu32MaxNum * sizeof *pWhiteList);
     return 0;
 }
 
