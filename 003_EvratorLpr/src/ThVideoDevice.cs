@@ -1,4 +1,5 @@
 using System;
+using Age.Core.Extensions;
 using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.InteropServices;
@@ -225,7 +226,6 @@ namespace Evrator.Lpr
                     bHasPlate = plateinfo != null;
                     if (bHasPlate)
                     {
-                        isforce = false;
                         plateInfo = plateinfo;
                         return true;
                     }
@@ -268,13 +268,7 @@ namespace Evrator.Lpr
             // A request not to open does nothing and reports 1.
             if (!isopen)
                 return 1;
-            if (isopen)
-            {
-                return ThSdk.NetClientOpenBarrier(ClientSession);
-            } else
-            {
-                return ThSdk.NetClientCloseBarrier(ClientSession);
-            }
+            return ThSdk.NetClientOpenBarrier(ClientSession);
         }
 
         public bool GateExecute(bool isopen, int gateindex = 0)
@@ -479,7 +473,7 @@ namespace Evrator.Lpr
                     if (ThSdk.NetClientGetWhiteList(ClientSession, csdata, ref count) != 0)
                         return false;
                 } while (count == csdata.Length);
-                var plate = Encoding.Default.GetBytes(platelicence);
+                var plate = platelicence.ToBytes();
                 var rest = csdata.Take((int)count).Where(m => !m.m_cPlatNum.TakeWhile(b => b != 0).SequenceEqual(plate)).ToArray();
                 return ThSdk.NetClientSetWhiteList(ClientSession, rest, (UInt32)rest.Length) == 0;
             }else

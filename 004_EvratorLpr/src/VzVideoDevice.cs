@@ -278,7 +278,6 @@ namespace Evrator.Lpr
                     bHasPlate = plateinfo != null;
                     if (bHasPlate)
                     {
-                        isforce = false;
                         plateInfo = plateinfo;
                         return true;
                     }
