@@ -79,10 +79,9 @@ namespace Evrator.Core
                 // Exceptions whose type is KnownException or derives from it keep their own
                 // message text. Every other exception is replaced by a fixed generic notice, so
                 // its details never reach the caller.
-                var dtex = ex;
-                string msg = dtex.GetAllMessages();
+                string msg = ex.GetAllMessages();
 
-                if (dtex is KnownException)
+                if (ex is KnownException)
                 {
                     Fail(msg);
                 }
