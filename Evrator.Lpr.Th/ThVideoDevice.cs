@@ -94,8 +94,8 @@ namespace Evrator.Lpr
                 _lprView.Status = "连接摄像机失败";
                 return;
             }
-            int rect = ThSdk.NetClientLoginNvs(this.ClientSession, _videoDevInfo.UserName, _videoDevInfo.Password, m_PlateResultCB, IntPtr.Zero);
-            if (rect != 0)
+            int ret = ThSdk.NetClientLoginNvs(this.ClientSession, _videoDevInfo.UserName, _videoDevInfo.Password, m_PlateResultCB, IntPtr.Zero);
+            if (ret != 0)
             {
                 _lprView.Status = "登陆摄像机失败";
                 ThSdk.NetClientDisconnectNvs(this.ClientSession);
@@ -117,7 +117,7 @@ namespace Evrator.Lpr
                 }
                 // The stream is opened only when the view has a window to draw into.
                 if (_lprView.VideoWndHandle != IntPtr.Zero)
-                    rect = ThSdk.NetClientOpenStreamEx(this.ClientSession, 0, 0, 1, null, 0, _lprView.VideoWndHandle, 1048576);
+                    ThSdk.NetClientOpenStreamEx(this.ClientSession, 0, 0, 1, null, 0, _lprView.VideoWndHandle, 1048576);
                 this.InitAlphaPort();   //打开串口服务  
                 // DevInfo is set only when this block finishes; an exception in it is swallowed
                 // and leaves the session open without DevInfo.
@@ -136,8 +136,8 @@ namespace Evrator.Lpr
         {
             if (this.IsOpened)
             {
-                var rect = ThSdk.NetClientCloseStream(this.ClientSession, 0, 0);
-                rect = ThSdk.NetClientOpenStreamEx(this.ClientSession, 0, 0, 1, null, 0, hwd, 1048576);
+                ThSdk.NetClientCloseStream(this.ClientSession, 0, 0);
+                ThSdk.NetClientOpenStreamEx(this.ClientSession, 0, 0, 1, null, 0, hwd, 1048576);
             }
         }
 
@@ -148,8 +148,8 @@ namespace Evrator.Lpr
         {
             if (this.IsOpened)
             {
-                var rect = ThSdk.NetClientCloseStream(this.ClientSession, 0, 0);
-                rect = ThSdk.NetClientOpenStreamEx(this.ClientSession, 0, 0, 1, null, 0, _lprView.VideoWndHandle, 1048576);
+                ThSdk.NetClientCloseStream(this.ClientSession, 0, 0);
+                ThSdk.NetClientOpenStreamEx(this.ClientSession, 0, 0, 1, null, 0, _lprView.VideoWndHandle, 1048576);
             }
         }
 
@@ -490,9 +490,9 @@ namespace Evrator.Lpr
                 return false;
         }
 
-        public void CapturedProxy(CaptureEventArgs stuarg)
+        public void CapturedProxy(CaptureEventArgs e)
         {
-            this.OnCaptured?.Invoke(this, stuarg);
+            this.OnCaptured?.Invoke(this, e);
         }
     }
 }
