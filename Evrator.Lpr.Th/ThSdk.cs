@@ -410,32 +410,32 @@ namespace Evrator.Lpr
             /// Declared as char[] with ArraySubType I1, so each element is marshalled as one byte.
             /// Multi-byte plate text therefore arrives split across several chars.
             /// </summary>
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 24, ArraySubType = UnmanagedType.I1)]
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = MAX_PLAT_LEN, ArraySubType = UnmanagedType.I1)]
             public char[] m_cPlatNum;
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 16, ArraySubType = UnmanagedType.I1)]      
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = PLAT_COLOR_LEN, ArraySubType = UnmanagedType.I1)]      
             public char[] m_cPlatecolor;
             public int m_iPlateColorValue;
             public int m_iPlateColorType; 
             public int m_iPlaterealty;
             public int m_iPlatetype;
             public int m_iPlateDirection;
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 32, ArraySubType = UnmanagedType.I1)]     
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = MAX_TIME_LEN, ArraySubType = UnmanagedType.I1)]     
             public char[] m_cTime;
             public int m_iRegType;      
             public UInt32 m_u32ID;
             public rect_t m_tRect;
 
             public UInt32 m_u32PicLen;
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 64, ArraySubType = UnmanagedType.I1)]      
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = MAX_PATH_LEN, ArraySubType = UnmanagedType.I1)]      
             public char[] m_cPicPath;
     };
 
 // 白名单
 public struct white_infor
 {
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 24, ArraySubType = UnmanagedType.I1)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = MAX_PLAT_LEN, ArraySubType = UnmanagedType.I1)]
     public byte[] m_cPlatNum;
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 32, ArraySubType = UnmanagedType.I1)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = MAX_TIME_LEN, ArraySubType = UnmanagedType.I1)]
     public byte[] m_cActiveTime;
 };
 
@@ -460,7 +460,7 @@ public struct zswhite_infor
     public int m_iKeyIndex;
     public int m_iColor;
     public int m_iCustomerID; //客户编号 如 :ZheJiang
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 24, ArraySubType = UnmanagedType.I1)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = MAX_PLAT_LEN, ArraySubType = UnmanagedType.I1)]
     public byte[] m_cPlateID;               //车牌
     /// <summary>
     /// Example values are 0 black list, 1 sub car, 2 white list, 4 monthly.
@@ -475,11 +475,11 @@ public struct zswhite_infor
     public int m_iEnable;
     public int m_iNeedAlarm; // 是否报警
     public int m_iTimeSegEnable;    //时间段是否有效
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 32, ArraySubType = UnmanagedType.I1)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = MAX_TIME_LEN, ArraySubType = UnmanagedType.I1)]
     public byte[] m_cTimeOnCreate;
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 32, ArraySubType = UnmanagedType.I1)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = MAX_TIME_LEN, ArraySubType = UnmanagedType.I1)]
     public byte[] m_cTimeOverdue;
-    [MarshalAs(UnmanagedType.ByValArray, SizeConst = 32, ArraySubType = UnmanagedType.I1)]
+    [MarshalAs(UnmanagedType.ByValArray, SizeConst = MAX_TIME_LEN, ArraySubType = UnmanagedType.I1)]
     public byte[] m_cTimeEnable;//包括m_iValidType
     /// <summary>
     /// Holds 128 bytes, which is MAX_SEGTIME_LEN.

@@ -18,11 +18,11 @@ namespace Evrator.Lpr
             return ilist.Select(item => {
 
                 ThSdk.white_infor data = new ThSdk.white_infor();
-                data.m_cPlatNum = new byte[24];
+                data.m_cPlatNum = new byte[ThSdk.MAX_PLAT_LEN];
                 var bt = item.PlateNumber.ToBytes();
                 Array.Copy(bt, data.m_cPlatNum, bt.Length);
 
-                data.m_cActiveTime = new byte[32];
+                data.m_cActiveTime = new byte[ThSdk.MAX_TIME_LEN];
                 bt = item.ValidityDate.ToString("yyyy-MM-dd HH:mm:ss").ToBytes();
                 Array.Copy(bt, data.m_cActiveTime, bt.Length);
 
