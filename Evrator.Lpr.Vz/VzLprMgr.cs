@@ -22,7 +22,7 @@ namespace Evrator.Lpr
             SnapshotPath = Environment.CurrentDirectory;
         }
 
-        #region LprMgrBase 成员
+        #region LprMgr 成员
 
         public override int InitSdk()
         {

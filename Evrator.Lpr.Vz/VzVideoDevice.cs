@@ -57,12 +57,12 @@ namespace Evrator.Lpr
 
         public void Open(IVideoDevInfo devInfo, ILprView view, EventHandler<CaptureEventArgs> captured)
         {
-            var hashview = false;
+            var isnull = false;
             try
             {
                 if (view is null)
                 {
-                    hashview = true;
+                    isnull = true;
                     view = new LprView();
                 }
                 view.Status = "加载视频";
@@ -128,7 +128,7 @@ namespace Evrator.Lpr
             }
             finally
             {
-                if (hashview) view = null;
+                if (isnull) view = null;
             }
 
         }
@@ -151,7 +151,7 @@ namespace Evrator.Lpr
                     }
                     else
                     {
-                        n = VzClientSdk.VzLPRClient_StopRealPlay(PlaySession);
+                        VzClientSdk.VzLPRClient_StopRealPlay(PlaySession);
                     }
 
 
@@ -175,7 +175,7 @@ namespace Evrator.Lpr
                     }
                     else
                     {
-                        n = VzClientSdk.VzLPRClient_StopRealPlay(PlaySession);
+                        VzClientSdk.VzLPRClient_StopRealPlay(PlaySession);
                     }
 
 
@@ -239,11 +239,11 @@ namespace Evrator.Lpr
             LPR_PlateInfo plateinfo = null;
 
             //监听获取结果
-            EventHandler<CaptureEventArgs> Handle = null;
-            Handle = new EventHandler<CaptureEventArgs>((sender, e) =>
+            EventHandler<CaptureEventArgs> captured = null;
+            captured = new EventHandler<CaptureEventArgs>((sender, e) =>
             {
-                var o = sender as IVideoDevice;
-                o.SaveImageToFile(fileName, e.PlateInfo.SnapData, e.PlateInfo.SnapLength);
+                var device = sender as IVideoDevice;
+                device.SaveImageToFile(fileName, e.PlateInfo.SnapData, e.PlateInfo.SnapLength);
                 plateinfo = new LPR_PlateInfo()
                 {
                     ResultType = e.PlateInfo.ResultType,
@@ -263,7 +263,7 @@ namespace Evrator.Lpr
             {
                 try
                 {
-                    this.ForceCaptured += Handle;
+                    this.ForceCaptured += captured;
                     isforce = true;
                     VzClientSdk.VzLPRClient_ForceTrigger(ClientSession);
 
@@ -286,7 +286,7 @@ namespace Evrator.Lpr
                 }
                 finally
                 {
-                    ForceCaptured -= Handle;
+                    ForceCaptured -= captured;
                     isforce = false;
                 }
             }
@@ -567,7 +567,6 @@ namespace Evrator.Lpr
                 VzClientSdk.TH_PlateResult result = (VzClientSdk.TH_PlateResult)Marshal.PtrToStructure(pResult, typeof(VzClientSdk.TH_PlateResult));
 
                 string plate_num = string.Empty;
-                string direction = string.Empty;
                 plate_num = new string(result.license).TrimEnd('\0');
                 plate_num = plate_num.Replace("-", "");
 
@@ -644,7 +643,6 @@ namespace Evrator.Lpr
 
                     Evrator.Shell.ProgressService.Show();
                     System.Threading.Thread.Sleep(500);
-                    int ret = 0;
                     Evrator.Shell.ProgressService.Message = "将白名单数据依据车牌号排序。";
                     whitelist = whitelist.OrderBy(m => m.PlateNumber).ToList();
                     System.Threading.Thread.Sleep(200);
@@ -675,7 +673,7 @@ namespace Evrator.Lpr
                     VzClientSdk.VZ_LPR_WLIST_IMPORT_RESULT pstImportRet = new VzClientSdk.VZ_LPR_WLIST_IMPORT_RESULT();
                     try
                     {
-                        var kuzhener = DateTime.Now.AddDays(-10);
+                        var defaultStart = DateTime.Now.AddDays(-10);
                         foreach (var item in whitelist)
                         {
 
@@ -687,12 +685,12 @@ namespace Evrator.Lpr
                                 stVehicle.bEnableTMEnable = 1;
                                 if (item.StartDate == DateTime.MinValue)
                                 {
-                                    stVehicle.struTMEnable.nYear = Convert.ToInt16(kuzhener.Year);
-                                    stVehicle.struTMEnable.nMonth = Convert.ToInt16(kuzhener.Month);
-                                    stVehicle.struTMEnable.nMDay = Convert.ToInt16(kuzhener.Day);
-                                    stVehicle.struTMEnable.nHour = Convert.ToInt16(kuzhener.Hour);
-                                    stVehicle.struTMEnable.nMin = Convert.ToInt16(kuzhener.Minute);
-                                    stVehicle.struTMEnable.nSec = Convert.ToInt16(kuzhener.Second);
+                                    stVehicle.struTMEnable.nYear = Convert.ToInt16(defaultStart.Year);
+                                    stVehicle.struTMEnable.nMonth = Convert.ToInt16(defaultStart.Month);
+                                    stVehicle.struTMEnable.nMDay = Convert.ToInt16(defaultStart.Day);
+                                    stVehicle.struTMEnable.nHour = Convert.ToInt16(defaultStart.Hour);
+                                    stVehicle.struTMEnable.nMin = Convert.ToInt16(defaultStart.Minute);
+                                    stVehicle.struTMEnable.nSec = Convert.ToInt16(defaultStart.Second);
                                 }
                                 else
                                 {
@@ -785,14 +783,14 @@ namespace Evrator.Lpr
 
                     stVehicle.strPlateID = platelicence;
 
-                    var kuzhener = DateTime.Now.AddDays(-10);
+                    var defaultStart = DateTime.Now.AddDays(-10);
                     stVehicle.bEnableTMEnable = 1;
-                    stVehicle.struTMEnable.nYear = Convert.ToInt16(kuzhener.Year);
-                    stVehicle.struTMEnable.nMonth = Convert.ToInt16(kuzhener.Month);
-                    stVehicle.struTMEnable.nMDay = Convert.ToInt16(kuzhener.Day);
-                    stVehicle.struTMEnable.nHour = Convert.ToInt16(kuzhener.Hour);
-                    stVehicle.struTMEnable.nMin = Convert.ToInt16(kuzhener.Minute);
-                    stVehicle.struTMEnable.nSec = Convert.ToInt16(kuzhener.Second);
+                    stVehicle.struTMEnable.nYear = Convert.ToInt16(defaultStart.Year);
+                    stVehicle.struTMEnable.nMonth = Convert.ToInt16(defaultStart.Month);
+                    stVehicle.struTMEnable.nMDay = Convert.ToInt16(defaultStart.Day);
+                    stVehicle.struTMEnable.nHour = Convert.ToInt16(defaultStart.Hour);
+                    stVehicle.struTMEnable.nMin = Convert.ToInt16(defaultStart.Minute);
+                    stVehicle.struTMEnable.nSec = Convert.ToInt16(defaultStart.Second);
                     if (validitydate.Year > 2000)
                     {
                         stVehicle.bEnableTMOverdule = 1;
@@ -812,9 +810,7 @@ namespace Evrator.Lpr
 
                     //转成二进制的数组
                     Marshal.StructureToPtr(stVehicle, stRow.pVehicle, true);
-                    bool ret = VzClientSdk.VzLPRClient_WhiteListImportRows(ClientSession, 1, ref stRow, ref pstImportRet) == 0;
-
-                    return ret;
+                    return VzClientSdk.VzLPRClient_WhiteListImportRows(ClientSession, 1, ref stRow, ref pstImportRet) == 0;
                 }
                 finally
                 {
