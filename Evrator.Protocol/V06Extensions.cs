@@ -21,7 +21,7 @@ namespace Evrator.Protocol
                 LedScr scr4 = null
             )
         {
-            var rault = new byte[14]
+            var result = new byte[14]
                           {
                               0x02,
                               0x0B,
@@ -40,25 +40,25 @@ namespace Evrator.Protocol
                           };
 
             // Address 0 is replaced by 1.
-            var iidex = address > 0 ? address : 1;
+            var deviceAddress = address > 0 ? address : 1;
 
             // The address is ORed into 0x30, so only values 1 to 15 give a distinct byte. Higher
             // bits are merged into the result or cut off by the byte cast.
-            rault[2] = (byte)(iidex | (0x30));
+            result[2] = (byte)(deviceAddress | (0x30));
 
             // An entry unit is sent as 0x31 and an exit unit as 0x32.
-            rault[3] = (byte)((isentry ? 0x01 : 0x02) | (0x30));
+            result[3] = (byte)((isentry ? 0x01 : 0x02) | (0x30));
 
             // A null screen is sent as 0, not as the default screen byte 0x01.
-            rault[4] = scr1 != null ? scr1.ToByte() : (byte)0;
+            result[4] = scr1 != null ? scr1.ToByte() : (byte)0;
 
-            rault[5] = scr2 != null ? scr2.ToByte() : (byte)0;
+            result[5] = scr2 != null ? scr2.ToByte() : (byte)0;
 
-            rault[6] = scr3 != null ? scr3.ToByte() : (byte)0;
+            result[6] = scr3 != null ? scr3.ToByte() : (byte)0;
 
-            rault[7] = scr4 != null ? scr4.ToByte() : (byte)0;
+            result[7] = scr4 != null ? scr4.ToByte() : (byte)0;
 
-            return rault;
+            return result;
         }
 
         /// <summary>
@@ -85,9 +85,9 @@ namespace Evrator.Protocol
                               0x0D
                           };
 
-            var iidex = config.Address > 0 ? config.Address : 1;
+            var deviceAddress = config.Address > 0 ? config.Address : 1;
 
-            buffer[2] = (byte)(iidex | (0x30));
+            buffer[2] = (byte)(deviceAddress | (0x30));
 
             buffer[3] = (byte)((config.IsEntry ? 0x01 : 0x02) | (0x30));
 

@@ -29,7 +29,7 @@ namespace Evrator.Protocol.LedSound_2015
             //设置地址
             cCmd[1] = (byte)(ledscreen.Address | 0x30);
             //全局位置
-            cCmd[2] = (byte)(0x31);
+            cCmd[2] = 0x31;
             //屏号+字符长度高位
             cCmd[3] = (byte)(ledscreen.Index << 4 | valuelen >> 8);
             //字符长度低位
@@ -65,8 +65,8 @@ namespace Evrator.Protocol.LedSound_2015
         {
             byte[] retn = null;
             byte[] scrHead = new byte[2];
-            byte[] srcBody = null;
-            int srcBodyLen = 0;
+            byte[] scrBody = null;
+            int scrBodyLen = 0;
 
             using (var stmHead = new System.IO.MemoryStream())  //屏幕头数据（2bytes)
             {
@@ -74,19 +74,19 @@ namespace Evrator.Protocol.LedSound_2015
                 {
                     ledscreens.ForEach(scr =>
                     {
-                        srcBodyLen = 0;
+                        scrBodyLen = 0;
 
                         if (scr.Value.Length > 0)
                         {
-                            srcBody = Encoding.Default.GetBytes(scr.Value);
-                            srcBodyLen = srcBody.Length;
-                            stmBody.Write(srcBody);
+                            scrBody = Encoding.Default.GetBytes(scr.Value);
+                            scrBodyLen = scrBody.Length;
+                            stmBody.Write(scrBody);
                         }
 
                         // Each header byte pair is the index nibble and a 12-bit length, laid out
                         // like cCmd[3] and cCmd[4] for a single screen.
-                        scrHead[0] = (byte)(scr.Index << 4 | (srcBodyLen >> 8));
-                        scrHead[1] = (byte)(srcBodyLen & 0xFF);
+                        scrHead[0] = (byte)(scr.Index << 4 | (scrBodyLen >> 8));
+                        scrHead[1] = (byte)(scrBodyLen & 0xFF);
 
                         stmHead.Write(scrHead);
                     });
@@ -187,22 +187,18 @@ namespace Evrator.Protocol.LedSound_2015
         public static byte[] ToSoundPacket(this string value,int address = 1)
         {
             byte[] retn = null;
-            var rault = new byte[3] { 0x04, 0x31, 0x00 };
+            var header = new byte[3] { 0x04, 0x31, 0x00 };
 
             if (!string.IsNullOrEmpty(value))
             {
                 var data = Encoding.Default.GetBytes(value);
-                var retnLen = data.Length;
 
-                rault[1] = (byte)(address | 0x30);
-                rault[2] = (byte)(retnLen & 0xFF);
-                
-               
-                var datas = value.Split(new char[] { '^' });
+                header[1] = (byte)(address | 0x30);
+                header[2] = (byte)(data.Length & 0xFF);
 
                 using (var stream = new System.IO.MemoryStream())
                 {
-                    stream.Write(rault, 0, rault.Length);
+                    stream.Write(header, 0, header.Length);
 
                     stream.Write(data, 0, data.Length);
 

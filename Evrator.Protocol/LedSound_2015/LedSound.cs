@@ -16,18 +16,18 @@ namespace Evrator.Protocol.LedSound_2015
         public static byte[] ToSoundBuffer(this IEnumerable<TipSound> sounds, int address = 1)
         {
             byte[] retn = null;
-            var rault = new byte[3] { 0x04, 0x31, 0x00 };
+            var header = new byte[3] { 0x04, 0x31, 0x00 };
 
             // The address is ORed with 0x30. For example, address 1 gives 0x31.
-            rault[1] = (byte)(address | 0x30);
+            header[1] = (byte)(address | 0x30);
 
             using (var stream = new System.IO.MemoryStream())
             {
-                stream.Write(rault, 0, rault.Length);
+                stream.Write(header, 0, header.Length);
 
                 sounds.ForEach(item =>
                 {
-                    stream.WriteByte((byte)(int)item);
+                    stream.WriteByte((byte)item);
                 });
 
                 stream.WriteByte(0x0D);
@@ -55,14 +55,14 @@ namespace Evrator.Protocol.LedSound_2015
         /// </summary>
         public static byte[] FromSoundString(this byte[] buffer, string value, int address = 1)
         {
-            TipSound ableObj;
+            TipSound sound;
             byte[] retn = null;
-            var rault = new byte[3] { 0x04, 0x31, 0x00 };
+            var header = new byte[3] { 0x04, 0x31, 0x00 };
 
             // A null or empty value returns null and not a packet.
             if (!string.IsNullOrEmpty(value))
             {             
-                rault[1] = (byte)(address | 0x30);
+                header[1] = (byte)(address | 0x30);
 
                 // This folds one doubled separator into one. Any empty pieces that remain are
                 // skipped by the check below.
@@ -72,7 +72,7 @@ namespace Evrator.Protocol.LedSound_2015
 
                 using (var stream = new System.IO.MemoryStream())
                 {
-                    stream.Write(rault, 0, rault.Length);
+                    stream.Write(header, 0, header.Length);
 
                     datas.ForEach(item =>
                     {
@@ -81,8 +81,8 @@ namespace Evrator.Protocol.LedSound_2015
                             // Names that are not TipSound members are dropped without any error.
                             // Enum.TryParse also accepts numeric text, so a piece like "5" is
                             // written as the byte 5.
-                            if (System.Enum.TryParse<TipSound>(item, out ableObj))
-                                stream.WriteByte((byte)ableObj);
+                            if (System.Enum.TryParse<TipSound>(item, out sound))
+                                stream.WriteByte((byte)sound);
                         }
                     });
 
