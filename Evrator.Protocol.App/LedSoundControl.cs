@@ -44,8 +44,7 @@ namespace Evrator.Protocol.App
 
         private void btnConfig_Click(object sender, EventArgs e)
         {
-            byte[] bfr = null;
-            bfr = _ledConfig6.ToBytes();
+            byte[] bfr = _ledConfig6.ToBytes();
 
             // With no subscriber the built buffer is dropped and the click has no effect.
             if (BufferReadyEvent != null)
@@ -132,8 +131,8 @@ namespace Evrator.Protocol.App
         {
             byte[] bfr = null;
             // Uses local time at the moment of the click.
-            string ss = LedSound.ToTipSound(DateTime.Now, true);
-            bfr = TipSoundExtensions.FromSoundString(bfr, ss, (int)numAddress.Value);
+            string sounds = LedSound.ToTipSound(DateTime.Now, true);
+            bfr = TipSoundExtensions.FromSoundString(bfr, sounds, (int)numAddress.Value);
 
             if (BufferReadyEvent != null)
             {
